@@ -1,0 +1,35 @@
+using UnityEngine;
+using DG.Tweening;
+public class Map_3 : MonoBehaviour {
+
+    private Transform Lift_2;
+	void Start () {
+        Init();
+	}
+
+    /// <summary>
+    /// Uses the shared up-down and sideways loops from MapManager, plus its own Lift_2 between y
+    /// 2.9 and 7.
+    /// </summary>
+    void Init()
+    {
+         Transform Lift = transform.Find("LiftList/Lift");//这个是上下电梯
+         Transform Lift_1 = transform.Find("LiftList/Lift_1");//这个是前后电梯
+         Lift_2 = transform.Find("LiftList/Lift_2");//这个是上下电梯
+        MapManager.Instance.LiftStart(Lift);
+        MapManager.Instance.LiftStart_1(Lift_1);
+        LiftStart_2();
+    }
+    void LiftStart_2()
+    {
+        Lift_2.DOLocalMoveY(7, 7f).OnComplete(() => {
+            Lift_2btn();
+        });
+    }
+    void Lift_2btn()
+    {
+        Lift_2.DOLocalMoveY(2.9f, 7f).OnComplete(() => {
+            LiftStart_2();
+        });
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using DG.Tweening;
+public class Map_4 : MonoBehaviour {
+    private Transform Lift_2;
+	void Start () {
+        Init();
+	}
+    /// <summary>
+    /// Same as Map_3, except Lift_2's lower stop is at y 3.8.
+    /// </summary>
+    void Init()
+    {
+         Transform Lift = transform.Find("LiftList/Lift");//这个是上下电梯
+         Transform Lift_1 = transform.Find("LiftList/Lift_1");//这个是前后电梯
+         Lift_2 = transform.Find("LiftList/Lift_2");//这个是上下电梯
+
+        MapManager.Instance.LiftStart(Lift);
+        MapManager.Instance.LiftStart_1(Lift_1);
+        LiftStart_2();
+    }
+    void LiftStart_2()
+    {
+        Lift_2.DOLocalMoveY(7, 7f).OnComplete(() => {
+            Lift_2btn();
+        });
+    }
+    void Lift_2btn()
+    {
+        Lift_2.DOLocalMoveY(3.8f, 7f).OnComplete(() => {
+            LiftStart_2();
+        });
+    }
+}
