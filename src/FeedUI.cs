@@ -36,7 +36,7 @@ public class FeedUI : OperationManager
             {
                 Destroy(CarnetHit.collider.gameObject, 0.25f);
                 Hint.Instance.HintShow("恭喜您获取防御护盾~");
-                vive.controller.SpeedBtn(vive.PhysicsBtns, true, 0);
+                vive.controller.PhysicsBtn(vive.PhysicsBtns, true, 0);
             }
         }
     }

@@ -578,9 +578,11 @@ public class Vive : MonoBehaviour
                 // This only works if the button, not a child, is the selected EventSystem object.
                 int index = int.Parse(Regex.Split(EventSystem.current.currentSelectedGameObject.name, "_")[1]);//获取因该是哪一关卡
 
-                controller.LoadGames(GameLoading, index);//关卡载入同事更新数据
-
-                Interim.Instance.InterimAnim(true);//过场动画
+                controller.LoadGames((int Index) =>
+                {
+                    GameLoading(Index);//关卡载入同事更新数据
+                    Interim.Instance.InterimAnim(true);//过场动画
+                }, index);
 
             });
         }
@@ -617,8 +619,7 @@ public class Vive : MonoBehaviour
         {
             SpeedTime -= Time.deltaTime;
 
-            // The fill is divided by 4 whatever the current duration is. After the first run the
-            // reset value is 3, so the bar starts at 0.75 instead of full.
+            // The fill is divided by 4, the length of every cooldown, so the bar starts full.
             Cooling.fillAmount = SpeedTime / 4;
 
 
@@ -626,8 +627,7 @@ public class Vive : MonoBehaviour
             {
                 SpeedUp.interactable = true;//按键响应
                 IsSpeed = false;//更新状态
-                // Later cooldowns last 3 seconds, while the first one after launch lasts 4.
-                SpeedTime = 3;//更新cd
+                SpeedTime = 4;//更新cd
             }
         }
                 #endregion
@@ -636,15 +636,14 @@ public class Vive : MonoBehaviour
         {
             PhysicsdTime -= Time.deltaTime;
 
-            // Same scheme as the speed skill: fill is time/4, the first cooldown is 4 s and later
-            // ones are 3 s.
+            // Same scheme as the speed skill: fill is time/4 and every cooldown is 4 s.
             Phy_Cooling.fillAmount = PhysicsdTime / 4;
 
             if(PhysicsdTime <= 0)
             {
                 Physics_Btn.interactable = true;
                 IsPhysics=false;
-                PhysicsdTime = 3;
+                PhysicsdTime = 4;
             }
         }
         #endregion
@@ -662,12 +661,27 @@ public class Vive : MonoBehaviour
     /// <param name="LanguageIndex"></param>
     public void Initialize(int LevelIndex, int SpeedCount, int Phy_Count, int IsGame, int MoneyCount, int BuySkin, int LanguageIndex)
     {
-        // With zero charges, the bar shows full and the button stays locked until the shop adds
-        // charges.
+        // With zero charges, the bar shows full and the button stays locked until the shop or a
+        // pickup adds charges; then, unless it is cooling down, it is usable again with an empty bar.
         if (SpeedCount == 0)
         {
             Cooling.fillAmount = 1;
             SpeedUp.interactable = false;
+        }
+        else if (IsSpeed == false)
+        {
+            Cooling.fillAmount = 0;
+            SpeedUp.interactable = true;
+        }
+        if (Phy_Count == 0)
+        {
+            Phy_Cooling.fillAmount = 1;
+            Physics_Btn.interactable = false;
+        }
+        else if (IsPhysics == false)
+        {
+            Phy_Cooling.fillAmount = 0;
+            Physics_Btn.interactable = true;
         }
 
         this.IsGame = IsGame;//无限模式还是新关卡
