@@ -12,7 +12,7 @@ using Xunit;
 /// Plays the game as a player does: a new save in a temporary folder, the scene that host/ builds, and
 /// the commands that the player types.
 /// </summary>
-public abstract class Play
+public abstract class Play : IDisposable
 {
     protected const string Ops = "Canvas/CombatImg/OperationUI/";
 
@@ -21,6 +21,14 @@ public abstract class Play
     protected Play()
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Folder);
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(Folder))
+        {
+            Directory.Delete(Folder, true);
+        }
     }
 
     /// <summary>
