@@ -61,13 +61,17 @@ public static class Program
             case "pick":
                 int space = argument.LastIndexOf(' ');
                 GameObject picked = Find(space > 0 ? argument.Substring(0, space) : argument);
-                Dropdown dropdown = picked?.GetComponent<Dropdown>();
-                if (dropdown == null || !int.TryParse(argument.Substring(space + 1), out int option))
+                if (picked == null)
                 {
-                    Console.WriteLine(picked == null ? "pick needs an object" : "not a dropdown and an option: " + argument);
                     return;
                 }
-                if (picked.activeInHierarchy && dropdown.interactable)
+                Dropdown dropdown = picked.GetComponent<Dropdown>();
+                if (dropdown == null || !int.TryParse(argument.Substring(space + 1), out int option))
+                {
+                    Console.WriteLine("pick takes a dropdown's path and an option number: " + argument);
+                    return;
+                }
+                if (dropdown.interactable)
                 {
                     Engine.Call(() => dropdown.value = option);
                 }
