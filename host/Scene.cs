@@ -105,8 +105,9 @@ public static class Scene
         {
             GameObject body = new GameObject("Player" + player) { tag = "Player" };
             Add(body.transform, " Animator Rigidbody2D");
-            body.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.2f);
-            body.GetComponent<BoxCollider2D>().offset = new Vector2(0, 0.1f);
+            BoxCollider2D feet = body.AddComponent<BoxCollider2D>();
+            feet.size = new Vector2(0.5f, 0.2f);
+            feet.offset = new Vector2(0, 0.1f);
         }
         for (int level = 1; level <= 50; level++)
         {
