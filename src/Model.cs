@@ -40,12 +40,10 @@ public class Model
     /// </summary>
     public Model()
     {
-        // The path has no separator between the persistent folder and the file name, so the file
-        // sits beside that folder rather than inside it. Save and LoadPerson build the same
-        // string.
-        string PersonPath = Application.persistentDataPath + "JsonPerson" + ".json";
+        // The file sits inside the persistent folder. Save and LoadPerson build the same string.
+        string PersonPath = Application.persistentDataPath + "/JsonPerson" + ".json";
         person = new Person();
-        if (!File.Exists(Application.persistentDataPath + "JsonPerson" + ".json"))
+        if (!File.Exists(Application.persistentDataPath + "/JsonPerson" + ".json"))
         {
             person.MoneyCount = 100;
             person.LevelIndex = 1;
@@ -70,9 +68,9 @@ public class Model
     /// </summary>
     public void Save(Person player)
     {
-        string PersonPath = Application.persistentDataPath + "JsonPerson" + ".json";
+        string PersonPath = Application.persistentDataPath + "/JsonPerson" + ".json";
 
-        if (!File.Exists(Application.persistentDataPath + "JsonPerson" + ".json"))
+        if (!File.Exists(Application.persistentDataPath + "/JsonPerson" + ".json"))
         {
             personList.dictionary.Add("MoneyCount", player.MoneyCount.ToString());
             personList.dictionary.Add("LevelIndex", player.LevelIndex.ToString());
@@ -100,9 +98,9 @@ public class Model
         // Key order in the JSON follows dictionary insertion order, which LoadPerson reads back by
         // position.
         string person = JsonMapper.ToJson(personList.dictionary);
-        if (!File.Exists(Application.persistentDataPath + "JsonPerson" + ".json"))
+        if (!File.Exists(Application.persistentDataPath + "/JsonPerson" + ".json"))
         {
-            File.Create(Application.persistentDataPath + "JsonPerson" + ".json").Close();
+            File.Create(Application.persistentDataPath + "/JsonPerson" + ".json").Close();
             Debug.Log("Create data.json");
         }
 
@@ -121,8 +119,8 @@ public class Model
     /// </summary>
     public void LoadPerson()
     {
-        string personPath = Application.persistentDataPath + "JsonPerson" + ".json";
-        if (!File.Exists(Application.persistentDataPath + "JsonPerson" + ".json"))
+        string personPath = Application.persistentDataPath + "/JsonPerson" + ".json";
+        if (!File.Exists(Application.persistentDataPath + "/JsonPerson" + ".json"))
         {
             Debug.Log("No File found !");
         }

@@ -31,6 +31,8 @@ public class OperationUI : MonoBehaviour
 
     public bool IsOperation;
 
+    private bool WasOperation;
+
     private GameObject PeopleUI;
 
     private Button StartGame;
@@ -42,29 +44,33 @@ public class OperationUI : MonoBehaviour
         Init();
     }
     /// <summary>
-    /// Also called from UpdateGame, so every listener is added again on each level load and clicks
-    /// then run several times.
+    /// Also called from UpdateGame, so the pause and resume listeners are cleared before they are
+    /// added again on each level load. SpeedUp also holds Vive's listener, so its own is added again.
     /// </summary>
     private void Init()
     {
         PeopleUI = GameObject.Find("LosingUI");
         StartGame = transform.Find("StartGame").GetComponent<Button>();
+        StartGame.onClick.RemoveAllListeners();
         StartGame.onClick.AddListener(()=> 
         {
             // GameShade and NoGame are used inside the listener only when clicked, after they are
             // assigned below.
             GameShade.SetActive(true);
             NoGame.gameObject.SetActive(true);
+            WasOperation = IsOperation;
             IsOperation = false;
         });
         NoGame = transform.Find("NoGame").GetComponent<Button>();
+        NoGame.onClick.RemoveAllListeners();
         NoGame.onClick.AddListener(() =>
         {
             GameShade.SetActive(false);
             NoGame.gameObject.SetActive(false);
-            IsOperation = true;
+            IsOperation = WasOperation || IsOperation;
         });
-        // Pausing stops the countdown by clearing IsOperation; resuming sets it again.
+        // Pausing stops the countdown by clearing IsOperation; resuming sets it again only if it was
+        // running, or if the intro started it meanwhile, so a stopped or unstarted clock stays still.
         NoGame.gameObject.SetActive(false);
         GameShade = transform.Find("GameShade").gameObject;
         GameShade.SetActive(false);
@@ -74,12 +80,13 @@ public class OperationUI : MonoBehaviour
         leftUI = transform.Find("leftUI").GetComponent<LeftUI>();
         rightUI = transform.Find("RightUI").GetComponent<RightUI>();
         SpeedUp = transform.Find("SpeedUp").GetComponent<Button>();
-        // A boost lasts 4 seconds; two boosts in a row start two coroutines, and the first one to
-        // finish restores MinSpeed early.
+        // A boost lasts 4 seconds; a new boost stops the earlier one's coroutine so it cannot restore
+        // MinSpeed early.
         SpeedUp.onClick.AddListener(() =>
         {
             leftUI.Speed = MaxSpeed;
             rightUI.Speed = MaxSpeed;
+            StopCoroutine("SpeedTimeOver");
             StartCoroutine("SpeedTimeOver");
         });
         Key = transform.Find("Key").GetComponent<Button>();

@@ -73,21 +73,21 @@ public class PeopleHint : MonoBehaviour {
         if(Present == 2)
         {
             this.gameObject.SetActive(false);
-            this.transform.GetComponentInParent<Vive>().operationUI.PeopleLevel();
-            this.transform.GetComponentInParent<Vive>().IsGame = 1;
+            vive.operationUI.PeopleLevel();
+            vive.IsGame = 1;
             
             return;
         }else if(Present == 5)
         {
             this.gameObject.SetActive(false);
-            this.transform.GetComponentInParent<Vive>().operationUI.PeopleLevel();
-            this.transform.GetComponentInParent<Vive>().IsGame = 1;
+            vive.operationUI.PeopleLevel();
+            vive.IsGame = 1;
             return;
         }else if(Present == 8)
         {
             this.gameObject.SetActive(false);
-            this.transform.GetComponentInParent<Vive>().operationUI.PeopleLevel();
-            this.transform.GetComponentInParent<Vive>().IsGame = 1;
+            vive.operationUI.PeopleLevel();
+            vive.IsGame = 1;
             return;
         }
         // The button is hidden again so the next line cannot be skipped while it is still typing.

@@ -13,6 +13,7 @@ namespace UnityEngine.Events
         private readonly List<Action> calls = new List<Action>();
 
         public void AddListener(Action call) => calls.Add(call);
+        public void RemoveAllListeners() => calls.Clear();
         public void Invoke() => calls.ToList().ForEach(call => call());
     }
 

@@ -15,10 +15,10 @@ public class JobTests : Play
         Start();
         Assert.True(Shown("MainBg"));
         Assert.Equal("{\"MoneyCount\":\"100\",\"LevelIndex\":\"1\",\"IsGame\":\"0\",\"SkinIndex\":\"1\",\"LevelPage\":\"0\",\"SpeedCount\":\"2\",\"PhysicsCount\":\"2\",\"SkinCount\":\"1\",\"LanguageIndex\":\"0\"}",
-            File.ReadAllText(Folder + "JsonPerson.json"));
+            File.ReadAllText(Folder + "/JsonPerson.json"));
         Assert.Equal("开始游戏", Text("MainBg/StartGame/Text"));
 
-        File.WriteAllText(Folder + "JsonPerson.json", Save(money: 37, level: 3, speed: 5, shield: 4, skins: 2, language: 1));
+        File.WriteAllText(Folder + "/JsonPerson.json", Save(money: 37, level: 3, speed: 5, shield: 4, skins: 2, language: 1));
         Scene.Build();
         Assert.Equal(new[] { "37", "5", "4" }, new[] { Text("MainBg/ShopUI/Money/MonetCount"), Text("MainBg/ShopUI/SpeedUp/Count"), Text("MainBg/ShopUI/Shield/Count") });
         Assert.False(Scene.Find("Level/Level_1/_3/Lock").activeSelf);
@@ -290,6 +290,12 @@ public class JobTests : Play
         Assert.False(Shown("GameShade"));
         Assert.False(Shown("NoGame"));
         Assert.Equal("237", Text("CombatImg/OperationUI/TimerImg/Text"));
+
+        Start(Save());
+        Begin(1);
+        string before = Text("CombatImg/OperationUI/TimerImg/Text");
+        Do("click " + Ops + "StartGame", "click " + Ops + "NoGame", "wait 2.1");
+        Assert.Equal(before, Text("CombatImg/OperationUI/TimerImg/Text"));
     }
 
     [Fact]

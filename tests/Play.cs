@@ -16,7 +16,7 @@ public abstract class Play : IDisposable
 {
     protected const string Ops = "Canvas/CombatImg/OperationUI/";
 
-    protected readonly string Folder = Path.Combine(Path.GetTempPath(), "bug-" + Guid.NewGuid()) + "/";
+    protected readonly string Folder = Path.Combine(Path.GetTempPath(), "bug-" + Guid.NewGuid());
 
     protected Play()
     {
@@ -39,7 +39,7 @@ public abstract class Play : IDisposable
         if (save != null)
         {
             Directory.CreateDirectory(Folder);
-            File.WriteAllText(Folder + "JsonPerson.json", save);
+            File.WriteAllText(Folder + "/JsonPerson.json", save);
         }
         Scene.Build();
     }

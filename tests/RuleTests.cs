@@ -15,7 +15,7 @@ public class RuleTests : Play
     {
         Assert.Equal(new[] { 100, 1, 0, 1, 0, 2, 2, 1, 0 }, Fields(new Model().person));
         Assert.Equal(new[] { 100, 1, 0, 1, 0, 2, 2, 1, 0 }, Fields(Saved()));
-        File.WriteAllText(Folder + "JsonPerson.json", "{\"MoneyCount\":\"11\",\"LevelIndex\":\"12\",\"IsGame\":\"1\",\"SkinIndex\":\"3\",\"LevelPage\":\"2\"," +
+        File.WriteAllText(Folder + "/JsonPerson.json", "{\"MoneyCount\":\"11\",\"LevelIndex\":\"12\",\"IsGame\":\"1\",\"SkinIndex\":\"3\",\"LevelPage\":\"2\"," +
             "\"SpeedCount\":\"6\",\"PhysicsCount\":\"7\",\"SkinCount\":\"4\",\"LanguageIndex\":\"2\"}");
         Assert.Equal(new[] { 11, 12, 1, 3, 2, 6, 7, 4, 2 }, Fields(Saved()));
     }
@@ -39,10 +39,10 @@ public class RuleTests : Play
         controller.BuySkin(3);
         Assert.Equal(new[] { 4, 52 }, new[] { Saved().SkinCount, Saved().MoneyCount });
 
-        string before = File.ReadAllText(Folder + "JsonPerson.json");
+        string before = File.ReadAllText(Folder + "/JsonPerson.json");
         bool used = true;
         controller.SpeedBtn((ok, count) => used = ok, false, 0);
         Assert.False(used);
-        Assert.Equal(before, File.ReadAllText(Folder + "JsonPerson.json"));
+        Assert.Equal(before, File.ReadAllText(Folder + "/JsonPerson.json"));
     }
 }
