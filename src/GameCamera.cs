@@ -4,7 +4,7 @@ public class GameCamera : MonoBehaviour
 {
 
     public Transform Player;
-    private Vector3 Coordinace;
+    private Vector3 Coordinate;
 
     private void Start()
     {
@@ -14,8 +14,8 @@ public class GameCamera : MonoBehaviour
     {
         // The camera follows in LateUpdate, after the player has moved. It sits 2 units above the
         // player at z -10 so sprites at z 0 stay in view.
-        Coordinace = new Vector3(Player.position.x, Player.position.y + 2, -10);
-        transform.position = Coordinace;
+        Coordinate = new Vector3(Player.position.x, Player.position.y + 2, -10);
+        transform.position = Coordinate;
     }
 
 }

@@ -13,10 +13,10 @@ public class MapManager : MonoBehaviour {
     public void LiftStart(Transform Target)
     {
         Target.DOLocalMoveY(10, 9f).OnComplete(() => {
-            LiftDowm(Target);
+            LiftDown(Target);
         });
     }
-    public void LiftDowm(Transform Target)
+    public void LiftDown(Transform Target)
     {
         Target.DOLocalMoveY(1.5f, 9f).OnComplete(() => {
             LiftStart(Target);

@@ -128,19 +128,19 @@ public class Model
         {
             using (StreamReader streamReader = new StreamReader(new FileStream(personPath, FileMode.Open)))
             {
-                JsonData jsonData1 = JsonMapper.ToObject(streamReader.ReadLine());
+                JsonData jsonData = JsonMapper.ToObject(streamReader.ReadLine());
                 streamReader.Close();
                 Debug.Log(2);
                 // Add throws if a key is already present, so this runs at most once per Model.
-                personList.dictionary.Add("MoneyCount", jsonData1[0].ToString());
-                personList.dictionary.Add("LevelIndex", jsonData1[1].ToString());
-                personList.dictionary.Add("IsGame", jsonData1[2].ToString());
-                personList.dictionary.Add("SkinIndex", jsonData1[3].ToString());
-                personList.dictionary.Add("LevelPage", jsonData1[4].ToString());
-                personList.dictionary.Add("SpeedCount", jsonData1[5].ToString());
-                personList.dictionary.Add("PhysicsCount",jsonData1[6].ToString());
-                personList.dictionary.Add("SkinCount", jsonData1[7].ToString());
-                personList.dictionary.Add("LanguageIndex", jsonData1[8].ToString());
+                personList.dictionary.Add("MoneyCount", jsonData[0].ToString());
+                personList.dictionary.Add("LevelIndex", jsonData[1].ToString());
+                personList.dictionary.Add("IsGame", jsonData[2].ToString());
+                personList.dictionary.Add("SkinIndex", jsonData[3].ToString());
+                personList.dictionary.Add("LevelPage", jsonData[4].ToString());
+                personList.dictionary.Add("SpeedCount", jsonData[5].ToString());
+                personList.dictionary.Add("PhysicsCount",jsonData[6].ToString());
+                personList.dictionary.Add("SkinCount", jsonData[7].ToString());
+                personList.dictionary.Add("LanguageIndex", jsonData[8].ToString());
 
                 // int.Parse throws on any non-integer value, so a hand-edited or partly written
                 // file stops loading here.

@@ -14,7 +14,7 @@ public class SetUI : MonoBehaviour
 
     #region 主页面文本
     private Text StartGameText;
-    private Text EndlessTest;
+    private Text EndlessText;
     private Text SkinText;
     private Text PlayerBuy_2;
     private Text HintText_2;
@@ -56,7 +56,7 @@ public class SetUI : MonoBehaviour
     {
         #region 主页面文本
         StartGameText.text = "StartGame";
-        EndlessTest.text = "Endless Mode";
+        EndlessText.text = "Endless Mode";
         SkinText.text = "Skin";
         PlayerBuy_2.text = "Buy";
         HintText_2.text = "Whether to pay 50 gold pieces for skin";
@@ -96,7 +96,7 @@ public class SetUI : MonoBehaviour
     {
         #region 主页面文本
         StartGameText.text = "开始游戏";
-        EndlessTest.text = "无尽模式";
+        EndlessText.text = "无尽模式";
         SkinText.text = "皮肤：";
         PlayerBuy_2.text = "购买";
         HintText_2.text = "是否花金币50购买皮肤";
@@ -136,7 +136,7 @@ public class SetUI : MonoBehaviour
     {
         #region 主页面文本
         StartGameText.text = "ゲームを始める";
-        EndlessTest.text = "無限モード";
+        EndlessText.text = "無限モード";
         SkinText.text = "はだ：";
         PlayerBuy_2.text = "求め";
         HintText_2.text = "大判50枚でお肌を買うかどうか";
@@ -207,7 +207,7 @@ public class SetUI : MonoBehaviour
         });
         #region 主页面文本初始化
         StartGameText = transform.Find("MainBg/StartGame/Text").GetComponent<Text>();
-        EndlessTest = transform.Find("MainBg/Endless/Text").GetComponent<Text>();
+        EndlessText = transform.Find("MainBg/Endless/Text").GetComponent<Text>();
         SkinText = transform.Find("MainBg/Skin/Text").GetComponent<Text>();
         PlayerBuy_2 = transform.Find("MainBg/Skin/Player_2/Buy/Text").GetComponent<Text>();
         HintText_2 = transform.Find("MainBg/Skin/Player_2/Hint/Text").GetComponent<Text>();

@@ -262,7 +262,7 @@ public class Vive : MonoBehaviour
     /// <summary>
     /// 物理型技能cd时间
     /// </summary>
-    float PhysicsdTime = 4;
+    float PhysicsTime = 4;
     #endregion
     #region 商店页面相关
     /// <summary>
@@ -634,16 +634,16 @@ public class Vive : MonoBehaviour
         #region 更新推拉技能cd时间的状态
         if(IsPhysics == true)
         {
-            PhysicsdTime -= Time.deltaTime;
+            PhysicsTime -= Time.deltaTime;
 
             // Same scheme as the speed skill: fill is time/4 and every cooldown is 4 s.
-            Phy_Cooling.fillAmount = PhysicsdTime / 4;
+            Phy_Cooling.fillAmount = PhysicsTime / 4;
 
-            if(PhysicsdTime <= 0)
+            if(PhysicsTime <= 0)
             {
                 Physics_Btn.interactable = true;
                 IsPhysics=false;
-                PhysicsdTime = 4;
+                PhysicsTime = 4;
             }
         }
         #endregion
