@@ -11,30 +11,30 @@ public class FeedUI : OperationManager
     {
         base.OnPointerDown(eventData);
         PlayerAnim.SetBool("Feed", true);
-        Ray2D CarnetRay = new Ray2D(new Vector2(Player.position.x, Player.position.y + 0.5f), Vector2.up);
-        RaycastHit2D CarnetHit = Physics2D.Raycast(CarnetRay.origin, CarnetRay.direction, 0.5f);
-        if (CarnetHit.collider!=null)
+        Ray2D FeedRay = new Ray2D(new Vector2(Player.position.x, Player.position.y + 0.5f), Vector2.up);
+        RaycastHit2D FeedHit = Physics2D.Raycast(FeedRay.origin, FeedRay.direction, 0.5f);
+        if (FeedHit.collider!=null)
         {
             // Object names must match exactly; a renamed prefab or a "(Clone)" suffix stops
             // pickup.
-            if (CarnetHit.collider.gameObject.name == "GameKey")
+            if (FeedHit.collider.gameObject.name == "GameKey")
             {
                 // The 0.25 second delay lets the feed animation play before the item disappears.
-                Destroy(CarnetHit.collider.gameObject, 0.25f);
+                Destroy(FeedHit.collider.gameObject, 0.25f);
                 Hint.Instance.HintShow("恭喜您获取出口钥匙~");
                 vive.PickUpKey = true;
                 // The exit Key button becomes usable only after the key is collected.
                 operationUI.CanKey();
             }
-            if (CarnetHit.collider.gameObject.name == "SpeedUp")
+            if (FeedHit.collider.gameObject.name == "SpeedUp")
             {
-                Destroy(CarnetHit.collider.gameObject, 0.25f);
+                Destroy(FeedHit.collider.gameObject, 0.25f);
                 Hint.Instance.HintShow("恭喜您获取火箭飞速~");
                 vive.controller.SpeedBtn(vive.SpeedBtn, true, 0);
             }
-            if (CarnetHit.collider.gameObject.name == "Shield")
+            if (FeedHit.collider.gameObject.name == "Shield")
             {
-                Destroy(CarnetHit.collider.gameObject, 0.25f);
+                Destroy(FeedHit.collider.gameObject, 0.25f);
                 Hint.Instance.HintShow("恭喜您获取防御护盾~");
                 vive.controller.PhysicsBtn(vive.PhysicsBtns, true, 0);
             }

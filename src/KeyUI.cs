@@ -6,10 +6,10 @@ using UnityEngine.EventSystems;
 public class KeyUI : OperationManager
 {
     private Button Key;
-    private GameObject VictoryKey;
+    private GameObject VictoryUI;
     private void Awake()
     {
-        VictoryKey = GameObject.Find("VictoryUI");
+        VictoryUI = GameObject.Find("VictoryUI");
         Key = GetComponent<Button>();
         // The exit works only when the door object named "Carnet" is within 0.5 units above the
         // ray start.
@@ -37,6 +37,6 @@ public class KeyUI : OperationManager
 
     public void Delay()
     {
-        VictoryKey.transform.DOScale(Vector3.one, 0.05f);
+        VictoryUI.transform.DOScale(Vector3.one, 0.05f);
     }
 }

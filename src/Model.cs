@@ -97,7 +97,7 @@ public class Model
 
         // Key order in the JSON follows dictionary insertion order, which LoadPerson reads back by
         // position.
-        string person = JsonMapper.ToJson(personList.dictionary);
+        string json = JsonMapper.ToJson(personList.dictionary);
         if (!File.Exists(Application.persistentDataPath + "/JsonPerson" + ".json"))
         {
             File.Create(Application.persistentDataPath + "/JsonPerson" + ".json").Close();
@@ -107,7 +107,7 @@ public class Model
         // Truncate requires an existing file, which is why it is created just above when absent.
         using (StreamWriter streamWriter = new StreamWriter(new FileStream(PersonPath, FileMode.Truncate)))
         {
-            streamWriter.Write(person);
+            streamWriter.Write(json);
             streamWriter.Close();
             Debug.Log("Writen data to Json File successfully !");
         }

@@ -33,7 +33,7 @@ public class OperationUI : MonoBehaviour
 
     private bool WasOperation;
 
-    private GameObject PeopleUI;
+    private GameObject LosingUI;
 
     private Button StartGame;
     private Button NoGame;
@@ -49,7 +49,7 @@ public class OperationUI : MonoBehaviour
     /// </summary>
     private void Init()
     {
-        PeopleUI = GameObject.Find("LosingUI");
+        LosingUI = GameObject.Find("LosingUI");
         StartGame = transform.Find("StartGame").GetComponent<Button>();
         StartGame.onClick.RemoveAllListeners();
         StartGame.onClick.AddListener(()=> 
@@ -146,7 +146,7 @@ public class OperationUI : MonoBehaviour
 
     public void InvokeDelay()
     {
-        PeopleUI.transform.DOScale(Vector3.one, 0.05f);
+        LosingUI.transform.DOScale(Vector3.one, 0.05f);
     }
 
     public void CanKey()

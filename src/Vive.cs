@@ -288,9 +288,9 @@ public class Vive : MonoBehaviour
     Button SetReturn;
 
     /// <summary>
-    /// 是否打开背景音乐
+    /// 是否关闭背景音乐
     /// </summary>
-    bool IsMusice;
+    bool IsMute;
 
     #endregion
     /// <summary>
@@ -790,15 +790,15 @@ public class Vive : MonoBehaviour
     /// </summary>
     void MusicBtn()
     {
-        if (IsMusice == false)
+        if (IsMute == false)
         {
             Music.transform.GetChild(0).gameObject.SetActive(true);
             GetComponent<AudioSource>().enabled = false;
-            IsMusice = true;
+            IsMute = true;
         }
         else
         {
-            IsMusice = false;
+            IsMute = false;
             GetComponent<AudioSource>().enabled = true;
             Music.transform.GetChild(0).gameObject.SetActive(false);
         }
@@ -875,13 +875,13 @@ public class Vive : MonoBehaviour
     /// <summary>
     /// 加速技能
     /// </summary>
-    /// <param name="IsNull"></param>
+    /// <param name="IsUsed"></param>
     /// <param name="Count"></param>
-    public void SpeedBtn(bool IsNull, int Count)
+    public void SpeedBtn(bool IsUsed, int Count)
     {
-        // IsNull false (using a charge) always locks the button and clears the cooldown. IsNull
-        // true (buying) only locks the button when the count is 0.
-        if (IsNull == false)
+        // IsUsed false (no card was left) always locks the button and clears the cooldown. IsUsed
+        // true (a card was used) only locks the button when that was the last one.
+        if (IsUsed == false)
         {
             IsSpeed = false;
             SpeedUp.interactable = false;
@@ -905,11 +905,11 @@ public class Vive : MonoBehaviour
     /// <summary>
     /// 推开型技能
     /// </summary>
-    /// <param name="IsNull"></param>
+    /// <param name="IsUsed"></param>
     /// <param name="Count"></param>
-    public void PhysicsBtns(bool IsNull, int Count)
+    public void PhysicsBtns(bool IsUsed, int Count)
     {
-        if (IsNull == false)
+        if (IsUsed == false)
         {
             IsPhysics = false;
             Physics_Btn.interactable = false;
