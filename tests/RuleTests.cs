@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on, through the game's own Model and the Controller that the scene made.
+/// The rules that the game rests on, through the game's own Model and the Controller that the scene made.
 /// </summary>
 public class RuleTests : Play
 {

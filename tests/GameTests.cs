@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/jobs.md, played through host/.
+/// Each part of the game, played through host/.
 /// </summary>
-public class JobTests : Play
+public class GameTests : Play
 {
     [Fact]
     public void Start_WritesTheDefaultsAndALaterStartFollowsTheSave()
