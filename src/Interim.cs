@@ -38,7 +38,7 @@ public class Interim : MonoBehaviour {
                 CombatImgBg.SetActive(true);
                 // The player is handed to operationUI only after the fade, so control starts once
                 // the screen is visible.
-                vive.operationUI.UpdateGame(vive.Player[vive.PlayerIndex].gameObject.transform, vive.Player[vive.PlayerIndex].gameObject.GetComponent<Animator>(), vive.Player[vive.PlayerIndex].gameObject.GetComponent<Rigidbody2D>());
+                vive.operationUI.UpdateGame(vive.Player[vive.PlayerIndex].transform, vive.Player[vive.PlayerIndex].GetComponent<Animator>(), vive.Player[vive.PlayerIndex].GetComponent<Rigidbody2D>());
                 this.gameObject.SetActive(false);
             });
         }

@@ -543,7 +543,7 @@ public class Vive : MonoBehaviour
         // Pages are named Level_1..Level_4, so LevelList index 0..3 maps to page numbers 1..4.
         for (int i = 1; i < 5; i++)
         {
-            Transform level = transform.Find("Level/Level_" + i).transform;//获取相关数据的ui物体
+            Transform level = transform.Find("Level/Level_" + i);//获取相关数据的ui物体
             LevelList.Add(level);
         }
         #endregion
