@@ -41,7 +41,6 @@ public class Model
     public Model()
     {
         // The file sits inside the persistent folder. Save and LoadPerson build the same string.
-        string PersonPath = Application.persistentDataPath + "/JsonPerson" + ".json";
         person = new Person();
         if (!File.Exists(Application.persistentDataPath + "/JsonPerson" + ".json"))
         {
